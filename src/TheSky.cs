@@ -555,6 +555,9 @@ namespace SkyDB {
             // declination.
             o = new double[2];
             try {
+                SkyTele.GetRaDec();
+                o[0] = SkyTele.dRa;
+                o[1] = SkyTele.dDec;
             } catch (Exception e) {
                 exc = e;
                 string ex = exc.Message;
@@ -623,6 +626,14 @@ namespace SkyDB {
         // ホームポジションに導く
         // ----------------------------------------------
         public void GotoHome() {
+            Exception exc = null;
+
+            try {
+                SkyTele.FindHome();
+            } catch (Exception e) {
+                exc = e;
+                MessageBox.Show(exc.Message);
+            }
         }
 
         // ----------------------------------------------
