@@ -91,13 +91,15 @@ namespace SkyDB
                 xs  = new XmlSerializer(MF.GetType());
                 fs  = new FileStream(path, FileMode.Open);
                 // If the file is missing or unreadable, MF stays as this and takes the defaults
-                // set in the catch block. If the stream fails after opening, it is left open.
+                // set in the catch block, which also closes a stream that fails after opening.
                 MF  = xs.Deserialize(fs) as MyProfile;
                 fs.Close();  
 		    }
 		    catch( Exception err) 
 		    {
                 ex = err;
+                if( fs != null )
+                    fs.Close();
                 MF.m_Scale  = 4.0;    
                 MF.m_Scale0 = 10.0;    
                 // This goes through the property, so it writes MF.m_TeleEast.
