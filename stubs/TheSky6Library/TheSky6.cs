@@ -62,7 +62,7 @@ namespace TheSky6Library {
 
         private static TheSky6 Start() {
             TheSky6 sky = new TheSky6();
-            string dir = Path.GetDirectoryName(typeof(TheSky6).Assembly.Location);
+            string dir = Path.GetDirectoryName(new Uri(typeof(TheSky6).Assembly.CodeBase).LocalPath);
 
             foreach (string line in File.ReadAllLines(Path.Combine(dir, "TheSky6.txt"))) {
                 string[] f = line.Split('|');
