@@ -1,5 +1,5 @@
 // Example: what a calling program does with SkyDB.
-// Example.exe [--en] <object name>
+// Example.exe [--en] <object name>    Example.exe about
 namespace Example {
     using System;
     using System.Text;
@@ -9,6 +9,10 @@ namespace Example {
         [STAThread]
         public static int Main(string[] args) {
             Console.OutputEncoding = new UTF8Encoding(false);
+            if (args.Length == 1 && args[0] == "about") {
+                new AboutUs().ShowDialog();
+                return 0;
+            }
 
             MyProfile prof = new MyProfile();
             prof.ReadProfile();
