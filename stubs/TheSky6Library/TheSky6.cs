@@ -129,25 +129,29 @@ namespace TheSky6Library {
         }
 
         public void SlewToRaDec(double ra, double dec, string name) {
-            Mount().TeleRa = ra;
-            Mount().TeleDec = dec;
+            PointAt(ra, dec);
         }
 
         // The mount is told that it points at ra, dec.
         public void Sync(double ra, double dec, string name) {
-            Mount().TeleRa = ra;
-            Mount().TeleDec = dec;
+            PointAt(ra, dec);
         }
 
         public void GetRaDec() {
-            dRa = Mount().TeleRa;
-            dDec = Mount().TeleDec;
+            TheSky6 sky = Mount();
+            dRa = sky.TeleRa;
+            dDec = sky.TeleDec;
         }
 
         public void FindHome() {
+            TheSky6 sky = TheSky6.Running;
+            PointAt(sky.HomeRa, sky.HomeDec);
+        }
+
+        private void PointAt(double ra, double dec) {
             TheSky6 sky = Mount();
-            sky.TeleRa = sky.HomeRa;
-            sky.TeleDec = sky.HomeDec;
+            sky.TeleRa = ra;
+            sky.TeleDec = dec;
         }
 
         private TheSky6 Mount() {
