@@ -169,6 +169,8 @@ namespace SkyDB
 		    catch( Exception err) 
 		    {
                 ex = err;
+                if( fs != null )
+                    fs.Close();
                 ss = ex.Message;
 		    }
        }

@@ -34,6 +34,7 @@ namespace SkyDB {
         // デストラクタ
         // -----------------------------------------------------
         private void Destruct() {
+            Close();
         }
 
         // ----------------------------------------------
@@ -834,7 +835,7 @@ namespace SkyDB {
         // 終了処理
         // ----------------------------------------------
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool exc) {
-            // Destruct is empty. The COM references are dropped only by Close.
+            // Destruct drops the COM references through Close.
             if (exc) {
                 Destruct();
             }
