@@ -97,7 +97,6 @@ namespace SkyDB {
         // 天体データベース検索
         // ----------------------------------------------
         public ObjInfo Find(string tg) {
-            bool b = true;
             ObjInfo obj = null;
             TheSky6Library.ObjectInformation objInfo = null;
             int i;
@@ -134,7 +133,7 @@ namespace SkyDB {
                 obj.catalogid = (string)objInfo.get_Property(TheSky6Library.SkObjectInformationProperty.T_OI_CATALOGID);                // Catalog ID string
                 // Messier catalogue entries take their constellation and NGC number from the local
                 // tables below instead of from the popup menu text.
-                if (obj.catalogid.Contains("Messier") == b) {
+                if (obj.catalogid.Contains("Messier")) {
                     obj.Constellation = "";
                     // A Messier name splits into two parts, such as "M 31", and the second part is
                     // read as the Messier number.
@@ -338,12 +337,11 @@ namespace SkyDB {
         // 視野角を可視に設定/解除する
         // ----------------------------------------------
         public void FovSetVisible(string fov, [MarshalAs(UnmanagedType.U1)] bool sw) {
-            bool b = true;
             int visible;
             Exception exc = null;
 
             // The FOV property takes the integers 1 and 0, not a bool.
-            if (sw == b) {
+            if (sw) {
                 visible = 1;
             } else {
                 visible = 0;
@@ -772,7 +770,6 @@ namespace SkyDB {
         // 星座取得
         // ----------------------------------------------
         private string GetConstellation(string tt) {
-            bool b = true;
             int i;
             string r = null;
             string[] str = null;
@@ -783,7 +780,7 @@ namespace SkyDB {
             // "Constellation" is used.
             str = tt.Split('\r');
             for (i = 0; i < str.Length; i++) {
-                if (str[i].Contains("Constellation") == b) {
+                if (str[i].Contains("Constellation")) {
                     // The first 16 characters of that line, the label part, are skipped. If the
                     // line is shorter than 16 characters, Substring throws, and the exception
                     // surfaces from Find.
