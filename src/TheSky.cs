@@ -1,7 +1,5 @@
 namespace SkyDB {
     using System;
-    using System.Drawing;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
     public class TheSky : IDisposable {
@@ -336,7 +334,7 @@ namespace SkyDB {
         // FovSetVisible
         // 視野角を可視に設定/解除する
         // ----------------------------------------------
-        public void FovSetVisible(string fov, [MarshalAs(UnmanagedType.U1)] bool sw) {
+        public void FovSetVisible(string fov, bool sw) {
             int visible;
             Exception exc = null;
 
@@ -359,7 +357,6 @@ namespace SkyDB {
         // FovGetVisible
         // 視野角の表示状態を取得します
         // ----------------------------------------------
-        [return: MarshalAs(UnmanagedType.U1)]
         public bool FovGetVisible(string fov) {
             bool tmp2;
             Exception exc = null;
@@ -831,9 +828,9 @@ namespace SkyDB {
         // Dispose
         // 終了処理
         // ----------------------------------------------
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool exc) {
+        protected virtual void Dispose(bool disposing) {
             // Destruct drops the COM references through Close.
-            if (exc) {
+            if (disposing) {
                 Destruct();
             }
         }
