@@ -106,10 +106,6 @@ namespace SkyDB {
             string[] stemp2 = null;
             string[] stemp3 = null;
             Exception exc = null;
-            Exception exc0 = null;
-            Exception exc1 = null;
-            Exception exc2 = null;
-            Exception exc3 = null;
 
             obj = new ObjInfo();
 
@@ -189,24 +185,24 @@ namespace SkyDB {
                 // is stored as a sentinel that lies far outside the range of any hour angle.
                 obj.RaiseTime = (double)objInfo.get_Property(TheSky6Library.SkObjectInformationProperty.I_OI_EPHEM_R_S_RISEHA);
             } catch (Exception e) {
-                exc0 = e;
-                string ex0 = exc0.Message;
+                exc = e;
+                string ex = exc.Message;
                 obj.RaiseTime = 999;
             }
 
             try {
                 obj.TransitTime = (double)objInfo.get_Property(TheSky6Library.SkObjectInformationProperty.I_OI_EPHEM_R_S_TRANSITHA);
             } catch (Exception e) {
-                exc1 = e;
-                string ex1 = exc1.Message;
+                exc = e;
+                string ex = exc.Message;
                 obj.TransitTime = 999;
             }
 
             try {
                 obj.SetTime = (double)objInfo.get_Property(TheSky6Library.SkObjectInformationProperty.I_OI_EPHEM_R_S_SETHA);
             } catch (Exception e) {
-                exc2 = e;
-                string ex2 = exc2.Message;
+                exc = e;
+                string ex = exc.Message;
                 obj.SetTime = 999;
             }
 
@@ -215,8 +211,8 @@ namespace SkyDB {
                 // (0).
                 obj.Visible = (int)objInfo.get_Property(TheSky6Library.SkObjectInformationProperty.I_OI_USER_ISVISIBLE);
             } catch (Exception e) {
-                exc3 = e;
-                string ex3 = exc3.Message;
+                exc = e;
+                string ex = exc.Message;
                 obj.Visible = 0;
             }
 
@@ -264,19 +260,19 @@ namespace SkyDB {
         // 拡大縮小を取得する
         // ----------------------------------------------
         public double GetZooming() {
-            double tmp2;
+            double r;
             Exception exc = null;
 
             try {
-                tmp2 = SkyChart.FieldOfView;
+                r = SkyChart.FieldOfView;
             } catch (Exception e) {
                 exc = e;
                 string ex = exc.Message;
                 // If the chart cannot be read, a field of view of 8 is returned in place of the
                 // real value.
-                tmp2 = 8;
+                r = 8;
             }
-            return tmp2;
+            return r;
         }
 
         // ----------------------------------------------
@@ -358,24 +354,24 @@ namespace SkyDB {
         // 視野角の表示状態を取得します
         // ----------------------------------------------
         public bool FovGetVisible(string fov) {
-            bool tmp2;
+            bool r;
             Exception exc = null;
 
             try {
-                int tmp = (int)SkyFov.get_Property(fov, TheSky6Library.skMyFOVElement.SK_MF_FOV, TheSky6Library.skMyFOVProperty.SK_MFP_VISIBLE);
+                int visible = (int)SkyFov.get_Property(fov, TheSky6Library.skMyFOVElement.SK_MF_FOV, TheSky6Library.skMyFOVProperty.SK_MFP_VISIBLE);
                 // Only the exact value 1 counts as visible. A read failure is also reported as
                 // hidden.
-                if (tmp == 1) {
-                    tmp2 = true;
+                if (visible == 1) {
+                    r = true;
                 } else {
-                    tmp2 = false;
+                    r = false;
                 }
             } catch (Exception e) {
                 exc = e;
                 string ex = exc.Message;
-                tmp2 = false;
+                r = false;
             }
-            return tmp2;
+            return r;
         }
 
         // ----------------------------------------------
@@ -402,8 +398,7 @@ namespace SkyDB {
             Exception exc = null;
 
             try {
-                double tmp2 = (double)SkyFov.get_Property(fov, TheSky6Library.skMyFOVElement.SK_MF_FOV, TheSky6Library.skMyFOVProperty.SK_MFP_POSITIONANGLE);
-                r = tmp2;
+                r = (double)SkyFov.get_Property(fov, TheSky6Library.skMyFOVElement.SK_MF_FOV, TheSky6Library.skMyFOVProperty.SK_MFP_POSITIONANGLE);
             } catch (Exception e) {
                 exc = e;
                 string ex = exc.Message;
@@ -638,26 +633,15 @@ namespace SkyDB {
         // ----------------------------------------------
         public double[] ConvertToCurrent(double ra, double dec) {
             double[] r = null;
-            object[] tmp;
+            object[] radec;
             Exception exc = null;
-            string tmp0;
-            string tmp1;
-            object tmp3 = null;
-
-            tmp = null;
-            tmp1 = null;
-            tmp0 = null;
-            exc = null;
 
             r = new double[2];
             try {
                 // The precession call returns a variant array holding RA first and Dec second.
-                tmp3 = SkyUty.Precess2000ToNow(ra, dec);
-                tmp = (object[])tmp3;
-                tmp1 = (string)tmp[0].ToString();
-                tmp0 = (string)tmp[1].ToString();
-                r[0] = Convert.ToDouble(tmp1);
-                r[1] = Convert.ToDouble(tmp0);
+                radec = (object[])SkyUty.Precess2000ToNow(ra, dec);
+                r[0] = Convert.ToDouble(radec[0].ToString());
+                r[1] = Convert.ToDouble(radec[1].ToString());
             } catch (Exception e) {
                 exc = e;
                 string ex = exc.Message;
@@ -675,25 +659,14 @@ namespace SkyDB {
         // ----------------------------------------------
         public double[] ConvertTo2000(double ra, double dec) {
             double[] r = null;
-            object[] tmp;
+            object[] radec;
             Exception exc = null;
-            string tmp0;
-            string tmp1;
-            object tmp3 = null;
-
-            tmp = null;
-            tmp1 = null;
-            tmp0 = null;
-            exc = null;
 
             r = new double[2];
             try {
-                tmp3 = SkyUty.PrecessNowTo2000(ra, dec);
-                tmp = (object[])tmp3;
-                tmp1 = (string)tmp[0].ToString();
-                tmp0 = (string)tmp[1].ToString();
-                r[0] = Convert.ToDouble(tmp1);
-                r[1] = Convert.ToDouble(tmp0);
+                radec = (object[])SkyUty.PrecessNowTo2000(ra, dec);
+                r[0] = Convert.ToDouble(radec[0].ToString());
+                r[1] = Convert.ToDouble(radec[1].ToString());
             } catch (Exception e) {
                 exc = e;
                 string ex = exc.Message;
@@ -712,8 +685,7 @@ namespace SkyDB {
         public int Language {
             // A value of 0 selects Japanese output. Any other value selects English.
             get {
-                int r = mLanguage;
-                return r;
+                return mLanguage;
             }
             set {
                 mLanguage = value;
