@@ -696,37 +696,37 @@ namespace SkyDB {
         // GetType
         // 天体種別取得
         // ----------------------------------------------
-        private string GetType(int tt) {
+        private string GetType(int typeId) {
             string r = null;
 
             r = "";
             // An unmapped type code returns an empty string.
             if (mLanguage == 0) {
-                if ((tt >= 0) && (tt <= 3)) {
+                if ((typeId >= 0) && (typeId <= 3)) {
                     r = "星";
-                } else if ((tt >= 4) && (tt <= 10)) {
+                } else if ((typeId >= 4) && (typeId <= 10)) {
                     r = "系外銀河";
-                } else if (tt == 11) {
+                } else if (typeId == 11) {
                     r = "散開星団";
-                } else if (tt == 12) {
+                } else if (typeId == 12) {
                     r = "球状星団";
-                } else if ((tt >= 12) && (tt <= 16)) {
+                } else if ((typeId >= 12) && (typeId <= 16)) {
                     r = "散光星雲";
-                } else if (tt == 17) {
+                } else if (typeId == 17) {
                     r = "惑星状星雲";
                 }
             } else {
-                if ((tt >= 0) && (tt <= 3)) {
+                if ((typeId >= 0) && (typeId <= 3)) {
                     r = "Star";
-                } else if ((tt >= 4) && (tt <= 10)) {
+                } else if ((typeId >= 4) && (typeId <= 10)) {
                     r = "Galaxy";
-                } else if (tt == 11) {
+                } else if (typeId == 11) {
                     r = "Open Cluster";
-                } else if (tt == 12) {
+                } else if (typeId == 12) {
                     r = "Globular Cluster";
-                } else if ((tt >= 12) && (tt <= 16)) {
+                } else if ((typeId >= 12) && (typeId <= 16)) {
                     r = "Diffuse nebula";
-                } else if (tt == 17) {
+                } else if (typeId == 17) {
                     r = "Planetary Nebula";
                 }
             }
@@ -738,7 +738,7 @@ namespace SkyDB {
         // GetConstellation
         // 星座取得
         // ----------------------------------------------
-        private string GetConstellation(string tt) {
+        private string GetConstellation(string popupText) {
             int i;
             string r = null;
             string[] str = null;
@@ -747,7 +747,7 @@ namespace SkyDB {
             r = "";
             // The popup text is split into lines on carriage return, and the line containing
             // "Constellation" is used.
-            str = tt.Split('\r');
+            str = popupText.Split('\r');
             for (i = 0; i < str.Length; i++) {
                 if (str[i].Contains("Constellation")) {
                     // The first 16 characters of that line, the label part, are skipped. If the
@@ -775,7 +775,7 @@ namespace SkyDB {
         // ToENGConstellation
         // 日本語星座から英語星座へ
         // ----------------------------------------------
-        private string ToENGConstellation(string tt) {
+        private string ToENGConstellation(string name) {
             int no;
             string r = null;
             Exception exc = null;
@@ -784,7 +784,7 @@ namespace SkyDB {
             try {
                 // A name that is not found gives an empty string.
                 for (no = 0; no < ConName.Length; no++) {
-                    if (ConName[no] == tt) {
+                    if (ConName[no] == name) {
                         r = ConEngName[no];
                         break;
                     }
