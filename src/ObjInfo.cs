@@ -2,8 +2,8 @@ using System;
 
 namespace SkyDB {
         /// <summary>
-        /// Plain record of one sky object with public fields only. The code shown sets or checks
-        /// none of these fields, so units and ranges are not enforced here.
+        /// Plain record of one sky object with public fields only, filled by TheSky.Find. Units and
+        /// ranges are not enforced here.
         /// </summary>
         public class ObjInfo {
             public string name;
@@ -25,5 +25,5 @@ namespace SkyDB {
             public int catid;
             public int index;
             public int ngcic;
-        };
+        }
 }
